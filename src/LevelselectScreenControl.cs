@@ -34,13 +34,13 @@ public class LevelselectScreenControl : MonoBehaviour {
 		
 		LevelMainButton1.GetComponent<UIButton>().isEnabled=false;
 		
-		LevelMainButton2.GetComponent<UIButton>().isEnabled=false;
+		LevelMainButton2.GetComponent<UIButton>().isEnabled=true;
 		
 		//set the panel active false  if nessacery
 		
 		First10levelPanel.SetActiveRecursively(true);
 		
-		Second10levelPanel.SetActiveRecursively(true);
+		Second10levelPanel.SetActiveRecursively(false);
 	}
 	
 	void OnClick()

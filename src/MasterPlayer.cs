@@ -203,6 +203,7 @@ public class MasterPlayer : MonoBehaviour
 		//If android back button press-----
 		if (Input.GetKeyDown(KeyCode.Escape))
         {
+            Time.timeScale=1;
             SMGameEnvironment.Instance.SceneManager.LoadScreen ("MainMenu");
         }
 	}
