@@ -113,6 +113,7 @@ public class LevelControl : MonoBehaviour {
 			
 		case "Level12" :
 			
+			MasterAudio.PlaySound ("button");
 			SMGameEnvironment.Instance.SceneManager.LoadLevel ("Level12");
 			break;
 			

@@ -557,6 +557,9 @@ public class MasterPlayer : MonoBehaviour
    		#endif
     
     
+        // Destroy the previous interstitial before a new one takes its place.
+        if (interstitial != null)
+            interstitial.Destroy();
         interstitial = new InterstitialAd(adUnitId);
         // Register for ad events.
         interstitial.AdLoaded += HandleInterstitialLoaded;

@@ -27,6 +27,9 @@ namespace GoogleMobileAds.Api {
 
 		public void Show() {
 		}
+
+		public void Destroy() {
+		}
 	}
 
 	public class BannerView : InterstitialAd {
