@@ -6,7 +6,7 @@ using UnityEngine;
 /// </summary>
 public class Gameplay_Bttn : MonoBehaviour {
 	
-	private MasterPlayer Pausefunction;
+	private MasterPlayer masterPlayer;
 
 	void  Start (){
 
@@ -18,7 +18,7 @@ public class Gameplay_Bttn : MonoBehaviour {
 		MasterAudio.PlaylistMasterVolume =PlayerPrefs.GetFloat("Musicvoulme");
 		
 		// Pause and Resume need a MasterPlayer in the scene, and this takes the first one found.
-		Pausefunction = (MasterPlayer)FindObjectOfType(typeof(MasterPlayer));
+		masterPlayer = (MasterPlayer)FindObjectOfType(typeof(MasterPlayer));
 		
 	}
 	
@@ -29,7 +29,7 @@ public class Gameplay_Bttn : MonoBehaviour {
 			{
 				MasterAudio.PlaySound ("button");
 
-				Pausefunction.Pause();
+				masterPlayer.Pause();
 
 			} break;
 
@@ -59,7 +59,7 @@ public class Gameplay_Bttn : MonoBehaviour {
 		{
 				MasterAudio.PlaySound ("button");
 
-				Pausefunction.Resume();
+				masterPlayer.Resume();
 
 			}break;
 

@@ -10,11 +10,11 @@ public class ParkingTrigger : MonoBehaviour {
 	
 	public static GameObject Audio_2;
 	
-	MasterPlayer Gamefunction;
+	MasterPlayer masterPlayer;
 	
 	void Start () 
 	{
-		Gamefunction = (MasterPlayer)FindObjectOfType(typeof(MasterPlayer));
+		masterPlayer = (MasterPlayer)FindObjectOfType(typeof(MasterPlayer));
 	}
 	
 	void OnTriggerEnter(Collider other)
@@ -23,7 +23,7 @@ public class ParkingTrigger : MonoBehaviour {
 		{
 			Audio_2.SetActive(true);
 			
-			Gamefunction.LeveComplete();
+			masterPlayer.LeveComplete();
 		}
 	}
 	
@@ -31,9 +31,9 @@ public class ParkingTrigger : MonoBehaviour {
 	{
 		if (MasterPlayer.GameStart && MasterPlayer.ParkingCondition && collision.gameObject == PlayerCar)
 		{
-			Gamefunction.StartCoroutine(Gamefunction.collisioneffect());
+			masterPlayer.StartCoroutine(masterPlayer.collisioneffect());
 			
-			Gamefunction.playerHit();
+			masterPlayer.playerHit();
 		}
 	}
 }

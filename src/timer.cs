@@ -11,13 +11,13 @@ public class timer : MonoBehaviour {
 	//seconds given for the level, set in the scene
 	public float LevelTime;
 	
-	MasterPlayer Timeupfunction;
+	MasterPlayer masterPlayer;
 	
 	void Start () 
 	{
 		timeLeft=LevelTime;
 		
-		Timeupfunction = (MasterPlayer)FindObjectOfType(typeof(MasterPlayer));
+		masterPlayer = (MasterPlayer)FindObjectOfType(typeof(MasterPlayer));
 	}
 	
 	void Update () 
@@ -31,7 +31,7 @@ public class timer : MonoBehaviour {
 			{
 				timeLeft=0;
 				
-				Timeupfunction.Timeup();
+				masterPlayer.Timeup();
 			}
 		}
 	}
