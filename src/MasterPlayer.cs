@@ -451,16 +451,16 @@ public class MasterPlayer : MonoBehaviour
 		
 		if (Application.loadedLevelName =="Level12")
 		{
-			GetReadyTimer.gameObject.GetComponent<UILabel>().enabled=false;
+			GetReadyTimer.enabled=false;
 	
 			TimerInstruction=GameObject.Find("timerIns").GetComponent<UISprite>();
 			
-			TimerInstruction.gameObject.GetComponent<UISprite>().enabled=true;
+			TimerInstruction.enabled=true;
 			
 			yield return new WaitForSeconds(10);
-			TimerInstruction.gameObject.GetComponent<UISprite>().enabled=false;
+			TimerInstruction.enabled=false;
 			
-			GetReadyTimer.gameObject.GetComponent<UILabel>().enabled=true;
+			GetReadyTimer.enabled=true;
 		}
 		GetReadyTimer.text="3";
 
